@@ -559,15 +559,15 @@ public class AdManager : SingletonMonoBehaviour<AdManager>
             {
                 result = true;
             }
-            else if (m_hlInterface.loading_fb_pop_switch == 1 && _facebookImp.isInterstitialLoaded && ServiceConfig.IsOverSea)
+            else if (m_hlInterface.loading_fb_pop_switch == 1 && ServiceConfig.IsOverSea && _facebookImp.isInterstitialLoaded)
             {
                 result = true;
             }
-            else if (m_hlInterface.loading_mango_pop_switch == 1 && _admogoImp.isInterstitialLoaded && !ServiceConfig.IsOverSea)
+            else if (m_hlInterface.loading_mango_pop_switch == 1 && !ServiceConfig.IsOverSea && _admogoImp.isInterstitialLoaded)
             {
                 result = true;
             }
-            else if (m_hlInterface.loading_tencent_pop_switch == 1 && _adGDTImp.isInterstitialLoaded && !ServiceConfig.IsOverSea)
+            else if (m_hlInterface.loading_tencent_pop_switch == 1 && !ServiceConfig.IsOverSea && _adGDTImp.isInterstitialLoaded)
             {
                 result = true;
             }
@@ -588,15 +588,15 @@ public class AdManager : SingletonMonoBehaviour<AdManager>
         {
             _admobImp.showInterstitial = true;
         }
-        else if (m_hlInterface.loading_fb_pop_switch == 1 && _facebookImp.isInterstitialLoaded && ServiceConfig.IsOverSea)
+        else if (m_hlInterface.loading_fb_pop_switch == 1 && ServiceConfig.IsOverSea && _facebookImp.isInterstitialLoaded)
         {
             _facebookImp.showInterstitial = true;
         }
-        else if (m_hlInterface.loading_tencent_pop_switch == 1 && _adGDTImp.isInterstitialLoaded && !ServiceConfig.IsOverSea)
+        else if (m_hlInterface.loading_tencent_pop_switch == 1 && !ServiceConfig.IsOverSea && _adGDTImp.isInterstitialLoaded)
         {
             _adGDTImp.showInterstitial = true;
         }
-        else if (m_hlInterface.loading_mango_pop_switch == 1 && _admogoImp.isInterstitialLoaded && !ServiceConfig.IsOverSea)
+        else if (m_hlInterface.loading_mango_pop_switch == 1 && !ServiceConfig.IsOverSea && _admogoImp.isInterstitialLoaded)
         {
             _admogoImp.showInterstitial = true;
         }
