@@ -103,18 +103,19 @@ public class GameTests : GameTest
         Assert.True(Scenes.Ball.GetComponent<AudioSource>().isPlaying);
         Host.RunFrame(0.1f);
         Assert.True(Scenes.Ball.GetComponent<Animator>().GetBool("IsRotate"));
+        var face = Object.FindObjectOfType<FacePop>();
+        Assert.Equal(FacePop.FaceType.amazing, face.faceType);
 
         Scenes.Cup.SendMessage("OnTriggerEnter2D", Scenes.Ball.GetComponent<CircleCollider2D>());
         Scenes.Run(2);
-        var face = Object.FindObjectOfType<FacePop>();
         Assert.Equal(FacePop.FaceType.happy, face.faceType);
         Assert.Equal("face2", face.GetComponent<SpriteRenderer>().sprite.name);
         Assert.True(Scenes.Ball.GetComponent<Animator>().GetBool("IsEnter"));
         Scenes.Run(17);
         Assert.False(ball.IsFinish());
-        Assert.Equal(FacePop.FaceType.none, face.faceType);
         Scenes.Run(3);
         Assert.True(ball.IsFinish());
+        Assert.Equal(FacePop.FaceType.none, face.faceType);
 
         Scenes.Cup.SendMessage("OnTriggerExit2D", Scenes.Ball.GetComponent<CircleCollider2D>());
         Host.RunFrame(0.1f);
