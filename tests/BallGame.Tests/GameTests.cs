@@ -20,9 +20,11 @@ public class GameTests : GameTest
     [Fact]
     public void LoadingShowsStartMenuAfterTwoSeconds()
     {
-        Load("Loading", 15);
+        Load("Loading", 1);
+        // The frame of Start, then 1.75 s.
+        for (int i = 0; i < 8; i++) Host.RunFrame(0.25f);
         Assert.Equal("Loading", Scene);
-        Scenes.Run(10);
+        Host.RunFrame(0.25f);
         Assert.Equal("StartMenu", Scene);
     }
 
@@ -145,8 +147,9 @@ public class GameTests : GameTest
         Assert.Equal(1, DataManager.LevelPassed);
         Assert.Equal(1, DataManager.GetLevelBestStep(1));
         Assert.Contains("FinishLevel Level1", Umeng.Analytics.Logged);
+        Scenes.Run(9);
         Assert.Equal(0, ads);
-        Scenes.Run(30);
+        Host.RunFrame(0.1f);
         Assert.Equal(1, ads);
         Assert.Single(Umeng.Analytics.Logged, "FinishLevel Level1");
     }
