@@ -58,6 +58,9 @@ public static class Program
         Say("won: " + Scenes.Over.levelLabel.text + ", steps " + Scenes.Over.currentStepLabel.text + ", best " + Scenes.Over.bestStepLabel.text);
         Scenes.Run(11);
         Say("saved: LevelPassed " + DataManager.LevelPassed + ", best step of level 1 " + DataManager.GetLevelBestStep(1));
+        Scenes.Over.Next();
+        Scenes.Run(2);
+        Say("next: scene " + Scene + ", steps " + Scenes.StepText.text);
         return 0;
     }
 }

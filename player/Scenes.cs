@@ -22,7 +22,8 @@ public static class Scenes
         Host.RegisterScene("Loading", Loading);
         Host.RegisterScene("StartMenu", StartMenu);
         Host.RegisterScene("HomeMenu", HomeMenu);
-        Host.RegisterScene("Level1", Level1);
+        // Level design is not written: every level that the level menu offers has the one plain layout.
+        for (int id = 1; id <= 20; id++) Host.RegisterScene("Level" + id, Level);
     }
 
     static Sprite[] Blank(string name, int count)
@@ -94,7 +95,7 @@ public static class Scenes
         panel.buttonUnitClone = template;
     }
 
-    static void Level1()
+    static void Level()
     {
         new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
 

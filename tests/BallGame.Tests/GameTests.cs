@@ -179,10 +179,12 @@ public class GameTests : GameTest
 
         Win();
         Scenes.Over.Next();
+        Host.RunFrame(0.1f);
+        Assert.Equal("Level2", Scene);
         Assert.Equal(2, DataManager.SelectLevelID);
         Scenes.Over.Replay();
         Scenes.Run(2);
-        Assert.Equal("Level1", Scene);
+        Assert.Equal("Level2", Scene);
         Scenes.Over.BackMenu();
         Host.RunFrame(0.1f);
         Assert.Equal("HomeMenu", Scene);
