@@ -12,13 +12,14 @@ public static class Program
 
     static string Scene { get { return SceneManager.GetActiveScene().name; } }
 
-    public static int Main()
+    public static int Main(string[] args)
     {
         string data = Path.Combine(AppContext.BaseDirectory, "data");
         using var server = new GameServer.Server(data);
         Environment.SetEnvironmentVariable("WWW_HOST", server.Url);
         Environment.SetEnvironmentVariable("UMENG_ONLINE_CONFIG", Path.Combine(data, "online_config.json"));
         Scenes.Register();
+        if (args.Length > 0 && args[0] == "ADTest") return AdTest();
 
         SceneManager.LoadScene("Loading");
         Scenes.RunUntil(() => Scene == "StartMenu" && AdManager.Instance.m_hlInterface != null && server.ClickLog.Count > 0);
@@ -61,6 +62,29 @@ public static class Program
         Scenes.Over.Next();
         Scenes.Run(2);
         Say("next: scene " + Scene + ", steps " + Scenes.StepText.text);
+        return 0;
+    }
+
+    // dotnet run --project player -- ADTest: the ad test screens and the analytics sample, each button once.
+    static int AdTest()
+    {
+        SceneManager.LoadScene("Loading");
+        Scenes.RunUntil(() => AdManager.Instance != null && AdManager.Instance.m_hlInterface != null);
+        SceneManager.LoadScene("ADTest");
+        Scenes.Run(2);
+        Say("scene " + Scene);
+        foreach (string label in new[] { "ShowAdmobBanner", "ShowFaceBanner", "HideBanner", "ShowAdmobFull", "ShowFaceBookFull", "ShowUnityFull", "ShowVungleFull", "StartLevel", "FinishLevel" })
+        {
+            Say("button " + label);
+            Host.ClickButton(label);
+            Host.RunFrame(0.1f);
+        }
+        var hooks = UnityEngine.Object.FindObjectOfType<ADTEST>();
+        foreach (Action hook in new Action[] { hooks.ShowAdmob, hooks.ShowGDT, hooks.ShowUnity, hooks.ShowVungle, hooks.ShowAdmobBanner, hooks.ShowGDTBanner })
+        {
+            Say("hook " + hook.Method.Name);
+            hook();
+        }
         return 0;
     }
 }

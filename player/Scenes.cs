@@ -24,6 +24,7 @@ public static class Scenes
         Host.RegisterScene("HomeMenu", HomeMenu);
         // Level design is not written: every level that the level menu offers has the one plain layout.
         for (int id = 1; id <= 20; id++) Host.RegisterScene("Level" + id, Level);
+        Host.RegisterScene("ADTest", AdTestScreens);
     }
 
     static Sprite[] Blank(string name, int count)
@@ -132,6 +133,15 @@ public static class Scenes
         Cup.AddComponent<CupManager>().spriteRenderer = Cup.AddComponent<SpriteRenderer>();
         Cup.AddComponent<Rigidbody2D>();
         Cup.AddComponent<EdgeCollider2D>();
+    }
+
+    // The screens that a developer plays to try the ads and the analytics sample.
+    static void AdTestScreens()
+    {
+        var screen = new GameObject("ADTest");
+        screen.AddComponent<ADTest>();
+        screen.AddComponent<ADTEST>();
+        screen.AddComponent<Example>();
     }
 
     /// <summary>Runs frames of 0.1 s until the condition holds; false when it never does.</summary>

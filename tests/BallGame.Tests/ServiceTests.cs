@@ -115,7 +115,7 @@ public class ServiceTests : GameTest
     public void AdTestScreensReachLPADManager()
     {
         StartServices();
-        var test = Scenes.Services.AddComponent<ADTest>();
+        Load("ADTest");
         Host.ClickButton("ShowAdmobBanner");
         Host.RunFrame(0.1f);
         Assert.True(Logged("AdMob banner YOUR_ADMOB_BANNER_ID_ANDROID shown"));
@@ -124,7 +124,7 @@ public class ServiceTests : GameTest
         Host.RunFrame(0.1f);
         Assert.True(Logged("AdMob banner YOUR_ADMOB_BANNER_ID_ANDROID hidden"));
         Assert.True(Logged("Vungle shows interstitial YOUR_VUNGLE_APP_ID_ANDROID"));
-        var hooks = Scenes.Services.AddComponent<ADTEST>();
+        var hooks = UnityEngine.Object.FindObjectOfType<ADTEST>();
         hooks.ShowUnity();
         Assert.True(Logged("UnityAds shows interstitial YOUR_UNITY_ADS_GAME_ID_ANDROID"));
         hooks.ShowGDTBanner();
@@ -156,7 +156,7 @@ public class ServiceTests : GameTest
         Assert.All(new[] { "-1", "1", "0" }, status => Assert.Contains(server.ClickLog, c => c.EndsWith("\"pos_type\":\"round\",\"pos_num\":\"3\",\"status\":\"" + status + "\"}")));
         Assert.Contains("\"app_bundle_id\":\"com.example.ballgame\",\"app_version\":\"1.0\"", server.ClickLog[0]);
 
-        new GameObject("Example").AddComponent<Example>();
+        Load("ADTest");
         Host.ClickButton("StartLevel");
         Host.RunFrame(0.1f);
         Host.ClickButton("FinishLevel");
