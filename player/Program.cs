@@ -68,8 +68,7 @@ public static class Program
     // dotnet run --project player -- ADTest: the ad test screens and the analytics sample, each button once.
     static int AdTest()
     {
-        SceneManager.LoadScene("Loading");
-        Scenes.RunUntil(() => AdManager.Instance != null && AdManager.Instance.m_hlInterface != null);
+        Scenes.StartServices();
         SceneManager.LoadScene("ADTest");
         Scenes.Run(2);
         Say("scene " + Scene);

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using BallGame;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public static class Scenes
@@ -142,6 +143,13 @@ public static class Scenes
         screen.AddComponent<ADTest>();
         screen.AddComponent<ADTEST>();
         screen.AddComponent<Example>();
+    }
+
+    /// <summary>Plays the Loading scene until the settings have reached the services; false when they never do.</summary>
+    public static bool StartServices()
+    {
+        SceneManager.LoadScene("Loading");
+        return RunUntil(() => AdManager.Instance != null && AdManager.Instance.m_hlInterface != null);
     }
 
     /// <summary>Runs frames of 0.1 s until the condition holds; false when it never does.</summary>

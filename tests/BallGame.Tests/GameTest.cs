@@ -62,12 +62,7 @@ public abstract class GameTest : IDisposable
         Scenes.Run(frames);
     }
 
-    /// <summary>Plays the Loading scene until the settings have reached the services.</summary>
-    protected static void StartServices()
-    {
-        SceneManager.LoadScene("Loading");
-        Assert.True(Scenes.RunUntil(() => AdManager.Instance != null && AdManager.Instance.m_hlInterface != null));
-    }
+    protected static void StartServices() { Assert.True(Scenes.StartServices()); }
 
     /// <summary>An AdManager alone, handed these settings as InterfaceManager hands them on.</summary>
     protected static AdManager AdManagerWith(EvlanixInterface settings)
