@@ -496,12 +496,14 @@ public class AdManager : SingletonMonoBehaviour<AdManager>
 
     /// <summary>
     /// Re-selects on every set: Unity Ads first, then Vungle, each only if switched on and already
-    /// loaded. When neither qualifies, nothing is shown.
+    /// loaded. When neither qualifies, or before reviewed settings arrive, nothing is shown.
     /// </summary>
     public bool showEncouragedInterstitial
     {
         set
         {
+            if (m_hlInterface == null || m_hlInterface.market_reviwed_status == 0)
+                return;
             _targetAdEncouragedInterstitial = null;
             if (m_hlInterface.encouraged_ad_strategy_unityad_switch == 1 && _adUnityImp.isInterstitialLoaded)
             {
@@ -526,7 +528,7 @@ public class AdManager : SingletonMonoBehaviour<AdManager>
     public bool isEncouragedInterstitial
     {
         get {
-            if (m_hlInterface == null)
+            if (m_hlInterface == null || m_hlInterface.market_reviwed_status == 0)
                 return false;
             _targetAdEncouragedInterstitial = null;
             if (m_hlInterface.encouraged_ad_strategy_unityad_switch == 1 && _adUnityImp.isInterstitialLoaded)
@@ -604,10 +606,12 @@ public class AdManager : SingletonMonoBehaviour<AdManager>
 
     /// <summary>
     /// Tries Evlanix's button unit, then Unity Ads, then Vungle, each only when switched on and
-    /// loaded.
+    /// loaded. Shows nothing before reviewed settings arrive.
     /// </summary>
     public void ShowButtonInterstitial(string positionTag)
     {
+        if (m_hlInterface == null || m_hlInterface.market_reviwed_status == 0)
+            return;
         if (m_hlInterface.button_left_pop_switch == 1 && _adHLImpl.isInterstitialButtonLoaded)
         {
             _adHLImpl.ShowInterstitialButton(positionTag);

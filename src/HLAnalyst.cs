@@ -140,9 +140,8 @@ public class HLAnalyst : MonoBehaviour
         {
             float floatValue;
 
-            // Parsing uses the current culture, so "1.5" may not parse as expected on devices
-            // whose decimal separator is a comma.
-            if (float.TryParse(value, out floatValue))
+            // Parsed with the invariant culture, so "1.5" reads the same on every device.
+            if (float.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out floatValue))
             {
                 return floatValue;
             }

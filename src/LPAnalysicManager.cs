@@ -105,9 +105,8 @@ public class LPAnalysicManager : MonoBehaviour {
         if (!string.IsNullOrEmpty(result))
         {
             float floatValue;
-            // This overload parses with the device's current culture, so the decimal separator
-            // accepted depends on the locale.
-            if (float.TryParse(result, out floatValue))
+            // Parsed with the invariant culture, so the decimal separator is a dot on every device.
+            if (float.TryParse(result, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out floatValue))
             {
                 return floatValue;
             }

@@ -40,9 +40,13 @@ public class RuleTests : GameTest
     [Fact]
     public void UnreviewedSettingsLeaveOnlyTheEmptyProvider()
     {
-        var ads = AdManagerWith(new EvlanixInterface { ctrl_pop_switch = 1, ctrl_admob_pop_switch = 1, ctrl_admob_banner_switch = 1 });
+        new GameObject("AdManager").AddComponent<AdManager>().showEncouragedInterstitial = true;
+        var ads = AdManagerWith(new EvlanixInterface { ctrl_pop_switch = 1, ctrl_admob_pop_switch = 1, ctrl_admob_banner_switch = 1, encouraged_ad_strategy_unityad_switch = 1, button_left_pop_switch = 1 });
         ads.showBanner = true;
         ads.showInterstitial = true;
+        Assert.False(ads.isEncouragedInterstitial);
+        ads.showEncouragedInterstitial = true;
+        ads.ShowButtonInterstitial("over");
         Assert.True(Logged("AdDummyImplemention"));
         Assert.False(ads.isInterstitialLoaded);
         Assert.False(Logged("shows") || Logged("banner"));

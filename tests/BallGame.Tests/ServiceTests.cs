@@ -174,6 +174,10 @@ public class ServiceTests : GameTest
         Assert.Equal(new[] { 7, 5, 5 }, new[] { LPAnalysicManager.GetIntValue("Num", 5), LPAnalysicManager.GetIntValue("Text", 5), LPAnalysicManager.GetIntValue("Missing", 5) });
         Assert.Equal(new[] { true, false, true }, new[] { HLAnalyst.GetBolValue("Flag"), HLAnalyst.GetBolValue("One"), LPAnalysicManager.GetBolValue("One", true) });
         Assert.Equal(new[] { 1.5f, 2f, 2f }, new[] { HLAnalyst.GetFloatValue("Rate"), LPAnalysicManager.GetFloatValue("Text", 2), HLAnalyst.GetFloatValue("Missing", 2) });
+        var comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+        (comma.NumberFormat.NumberDecimalSeparator, comma.NumberFormat.NumberGroupSeparator) = (",", ".");
+        System.Globalization.CultureInfo.CurrentCulture = comma;
+        Assert.Equal(new[] { 1.5f, 1.5f }, new[] { HLAnalyst.GetFloatValue("Rate"), LPAnalysicManager.GetFloatValue("Rate") });
         Assert.Equal(new[] { "abc", "d", "d" }, new[] { LPAnalysicManager.GetStringValue("Text"), LPAnalysicManager.GetStringValue("Missing", "d"), HLAnalyst.GetStringValue("Missing", "d") });
     }
 
