@@ -90,7 +90,8 @@ namespace BallGame
 			if (faceTime > nextFaceTime ||
 				(type != lastType && type != FaceType.normal)) {
 				faceType = type;
-				// Every shown face clears to none after 1 to 2 seconds.
+				// Every shown face clears to none after 1 to 2 seconds; an earlier face's clear is dropped.
+				CancelInvoke ("BackNone");
 				Invoke ("BackNone", Random.Range (1f, 2f));
 				faceTime = 0;
 				nextFaceTime = Random.Range (3f, 10f);

@@ -107,9 +107,9 @@ namespace BallGame
                 // Start runs later, not during Instantiate, so the button sees this id.
                 levelCtrl.levelID = i + 1;
             }
-            // Each row adds 170 plus 40 of padding, using integer division. For example, 20 levels
-            // give 40 + 170 * 4 = 720.
-            gridRect.sizeDelta = new Vector2(gridRect.sizeDelta.x, 40 + 170 * ((levelCount+1) / 5));
+            // Each row of five adds 170 plus 40 of padding, counting a part row. For example, 20 levels
+            // give 40 + 170 * 4 = 720, and 16 levels give the same.
+            gridRect.sizeDelta = new Vector2(gridRect.sizeDelta.x, 40 + 170 * ((levelCount+4) / 5));
         }
 
         // Update is called once per frame

@@ -53,6 +53,10 @@ public class GameTests : GameTest
         DataManager.SetLevelBestStep(1, 7);
         Load("HomeMenu", 3);
         Assert.Equal(720, Scenes.Grid.GetComponent<RectTransform>().sizeDelta.y);
+        var panel = Object.FindObjectOfType<LevelPanel>();
+        panel.levelCount = 16;
+        panel.gameObject.SendMessage("Start");
+        Assert.Equal(720, Scenes.Grid.GetComponent<RectTransform>().sizeDelta.y);
         LevelButton passed = Scenes.LevelButton(1), next = Scenes.LevelButton(2), locked = Scenes.LevelButton(6);
         Assert.Equal(new[] { "1", "happy0", "最佳：7" }, new[] { passed.levelText.text, passed.backImage.sprite.name, passed.bestLabel.text });
         Assert.True(passed.bestPane.activeSelf);
