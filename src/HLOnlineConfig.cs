@@ -48,10 +48,9 @@ public class HLOnlineConfig
         }
         else
         {
-            string sss = PlayerPrefs.GetString("HL_OnlineConfig", string.Empty);
             // An empty cached string can throw or return null here; the null case is covered
             // below.
-            _dict = JsonReader.Deserialize<Dictionary<string, string>>(sss);
+            _dict = JsonReader.Deserialize<Dictionary<string, string>>(PlayerPrefs.GetString("HL_OnlineConfig", string.Empty));
         }
 
         if (_dict == null)

@@ -140,11 +140,10 @@ public class iOSSystemManager : MonoBehaviour {
 		// sending _On*Get messages.
 		name = GetType().ToString();
 		
-		string temp = string.Empty;
 		// Starts as empty strings so readers never see null before native callbacks fill them in.
-		appName = temp;
-		appVersion = temp;
-		carrierName = temp;
+		appName = string.Empty;
+		appVersion = string.Empty;
+		carrierName = string.Empty;
 
 		GetAppInfo();
 		GetCarrier();
