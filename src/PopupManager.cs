@@ -54,7 +54,7 @@ public class PopupManager : SingletonMonoBehaviour<PopupManager>
     private void _onAlertViewClick(string msg)
     {
         // Expects "tag,button" such as "200,1"; fewer than two fields or non-numbers throw.
-        string[] strArr = msg.Split(char.Parse(","));
+        string[] strArr = msg.Split(',');
         int tag = System.Convert.ToInt32(strArr[0]);
         int btnRet = System.Convert.ToInt32(strArr[1]);
 
