@@ -102,8 +102,8 @@ namespace BallGame
                 var obj = Instantiate(buttonUnitClone);
                 obj.transform.parent = gird.transform;
                 obj.transform.localScale = Vector3.one;
-                obj.gameObject.SetActive(true);
-                var levelCtrl = obj.GetComponent<BallGame.LevelButton>();
+                obj.SetActive(true);
+                var levelCtrl = obj.GetComponent<LevelButton>();
                 // Start runs later, not during Instantiate, so the button sees this id.
                 levelCtrl.levelID = i + 1;
             }
